@@ -30,8 +30,7 @@ public class Health : MonoBehaviour
 		if (!showHealth)
 			return;
 		
-		// health/100 is integer division, so the lerp factor is 0 below 100 and 1 at exactly 100.
-		GUI.color = Color.Lerp(Color.white, Color.red, health/100);
+		GUI.color = Color.Lerp(Color.white, Color.red, health/100f);
 		GUI.skin.label.alignment = TextAnchor.UpperLeft;
 		GUI.skin.label.fontSize = 32;
 		GUI.Label(new Rect(0,0,100,100), health.ToString());

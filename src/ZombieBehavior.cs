@@ -65,7 +65,8 @@ public class ZombieBehavior : MonoBehaviour
 	
 	void Hurt()
 	{
-		
+		if (Vector3.Distance(player.transform.position, transform.position) < 2.5f)
+			player.GetComponent<Health>().Damage(10);
 	}
 	
 	IEnumerator WaitAndFollow(float seconds)

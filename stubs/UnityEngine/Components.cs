@@ -7,9 +7,7 @@ namespace UnityEngine
 	{
 	}
 
-	/// <summary>
-	/// Each sound played is written as a line "NAME plays CLIP".
-	/// </summary>
+	// Each sound played is written as a line "NAME plays CLIP".
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
@@ -25,9 +23,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>
-	/// Every clip lasts clipLength seconds.
-	/// </summary>
+	// Every clip lasts clipLength seconds.
 	public class Animation : Behaviour
 	{
 		public float clipLength = 0.5f;
@@ -54,12 +50,12 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>
-	/// There is no navigation mesh: SetDestination walks straight over the ground, its height unchanged.
-	/// </summary>
+	// There is no navigation mesh: SetDestination walks straight over the ground, its height
+	// unchanged, and stops an agent's width short of the point, as agents keep apart.
 	public class NavMeshAgent : Behaviour
 	{
 		public float speed = 3.5f;
+		public float radius = 0.5f;
 		internal Vector3? destination;
 
 		public void Move(Vector3 offset)
@@ -72,9 +68,7 @@ namespace UnityEngine
 			destination = target;
 		}
 
-		/// <summary>
-		/// Nothing here stops an agent, so there is nothing to resume.
-		/// </summary>
+		// Nothing here stops an agent, so there is nothing to resume.
 		public void Resume()
 		{
 		}
@@ -85,8 +79,7 @@ namespace UnityEngine
 				return;
 			Vector3 to = destination.Value - transform.position;
 			to.y = 0;
-			float step = speed * Time.deltaTime;
-			transform.position += to.magnitude <= step ? to : to.normalized * step;
+			transform.position += to.normalized * Mathf.Clamp(to.magnitude - 2 * radius, 0f, speed * Time.deltaTime);
 		}
 	}
 

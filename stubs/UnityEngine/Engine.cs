@@ -5,16 +5,11 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	/// <summary>
-	/// The scene and the frame loop that the host drives. The scene and clock are static, so
-	/// one scene plays at a time.
-	/// </summary>
+	// The scene and the frame loop that the host drives; one scene plays at a time.
 	public static class Engine
 	{
 		public static List<GameObject> objects = new List<GameObject>();
-		/// <summary>
-		/// The labels drawn in the last frame.
-		/// </summary>
+		// The labels drawn in the last frame.
 		public static List<string> labels = new List<string>();
 		internal static List<GameObject> doomed = new List<GameObject>();
 		static List<Routine> routines = new List<Routine>();
@@ -30,20 +25,15 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			objects.Clear();
-			labels.Clear();
-			doomed.Clear();
 			routines.Clear();
 			Time.time = 0f;
 			Time.frameCount = 0;
 			Input.keys.Clear();
 			Input.axes.Clear();
 			Input.Next();
-			Screen.lockCursor = false;
 		}
 
-		/// <summary>
-		/// Runs a coroutine to its next yield, then keeps it until the yield is over.
-		/// </summary>
+		// Runs a coroutine to its next yield, then keeps it until the yield is over.
 		internal static void Step(Routine r)
 		{
 			routines.Remove(r);
@@ -124,9 +114,7 @@ namespace UnityEngine
 		E, P, V, Escape, LeftShift, Mouse0, Mouse1
 	}
 
-	/// <summary>
-	/// The host sets the held keys and axes; a key is down on the first frame it is held.
-	/// </summary>
+	// The host sets the held keys and axes; a key is down on the first frame it is held.
 	public static class Input
 	{
 		public static HashSet<KeyCode> keys = new HashSet<KeyCode>();
@@ -183,9 +171,6 @@ namespace UnityEngine
 	{
 		public float fieldOfView = 60f;
 
-		/// <summary>
-		/// The camera tagged MainCamera.
-		/// </summary>
 		public static Camera main { get { return Engine.objects.Find(g => g.tag == "MainCamera")?.GetComponent<Camera>(); } }
 
 		public Ray ScreenPointToRay(Vector3 position)

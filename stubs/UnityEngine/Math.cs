@@ -21,14 +21,13 @@ namespace UnityEngine
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
 		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
 
-		public float magnitude { get { return Mathf.Sqrt(x * x + y * y + z * z); } }
+		public float magnitude { get { return System.MathF.Sqrt(x * x + y * y + z * z); } }
 		public Vector3 normalized { get { return magnitude > 1e-5f ? this / magnitude : zero; } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
@@ -47,9 +46,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>
-	/// Euler angles turn z first, then x, then y, in degrees.
-	/// </summary>
+	// Euler angles turn z first, then x, then y, in degrees.
 	public struct Quaternion
 	{
 		internal N.Quaternion q;
@@ -101,7 +98,6 @@ namespace UnityEngine
 
 		public static float Abs(float f) { return System.Math.Abs(f); }
 		public static float Sin(float f) { return System.MathF.Sin(f); }
-		public static float Sqrt(float f) { return System.MathF.Sqrt(f); }
 
 		public static float Clamp(float value, float min, float max)
 		{
@@ -125,9 +121,7 @@ namespace UnityEngine
 			return min + (float)rng.NextDouble() * (max - min);
 		}
 
-		/// <summary>
-		/// max is exclusive.
-		/// </summary>
+		// max is exclusive.
 		public static int Range(int min, int max)
 		{
 			return rng.Next(min, max);
@@ -169,9 +163,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>
-	/// Labels here keep only their text, so the rectangle is not kept.
-	/// </summary>
+	// Labels here keep only their text.
 	public struct Rect
 	{
 		public Rect(float x, float y, float width, float height)

@@ -16,26 +16,6 @@ namespace UnityEngine
 			return o is not null && !o.destroyed;
 		}
 
-		public static bool operator ==(Object a, Object b)
-		{
-			return ReferenceEquals(a, b);
-		}
-
-		public static bool operator !=(Object a, Object b)
-		{
-			return !ReferenceEquals(a, b);
-		}
-
-		public override bool Equals(object o)
-		{
-			return ReferenceEquals(this, o);
-		}
-
-		public override int GetHashCode()
-		{
-			return base.GetHashCode();
-		}
-
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
 		{
 			GameObject copy = Copy((GameObject)original, null);

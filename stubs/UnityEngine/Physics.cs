@@ -23,9 +23,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>
-	/// No gravity and no collisions: the frame loop moves a body by its velocity.
-	/// </summary>
+	// No gravity and no collisions: the frame loop moves a body by its velocity.
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
@@ -43,6 +41,11 @@ namespace UnityEngine
 			return Engine.objects.Select(g => g.GetComponent<BoxCollider>()).Where(b => b != null);
 		}
 
+		static float[] Axes(Vector3 v)
+		{
+			return new[] { v.x, v.y, v.z };
+		}
+
 		public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance = float.PositiveInfinity)
 		{
 			hit = new RaycastHit();
@@ -50,13 +53,10 @@ namespace UnityEngine
 			foreach (BoxCollider b in Boxes())
 			{
 				float enter = 0f, exit = float.PositiveInfinity;
+				float[] o = Axes(ray.origin), d = Axes(ray.direction), lo = Axes(b.min), hi = Axes(b.max);
 				for (int i = 0; i < 3; i++)
 				{
-					float o = i == 0 ? ray.origin.x : i == 1 ? ray.origin.y : ray.origin.z;
-					float d = i == 0 ? ray.direction.x : i == 1 ? ray.direction.y : ray.direction.z;
-					float lo = i == 0 ? b.min.x : i == 1 ? b.min.y : b.min.z;
-					float hi = i == 0 ? b.max.x : i == 1 ? b.max.y : b.max.z;
-					float t1 = (lo - o) / d, t2 = (hi - o) / d;
+					float t1 = (lo[i] - o[i]) / d[i], t2 = (hi[i] - o[i]) / d[i];
 					enter = System.Math.Max(enter, System.Math.Min(t1, t2));
 					exit = System.Math.Min(exit, System.Math.Max(t1, t2));
 				}

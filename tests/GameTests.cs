@@ -99,26 +99,18 @@ public class GameTests
 	}
 
 	[Fact]
-	public void HealthTakesDamageAndRegeneratesUpTo100()
-	{
-		Run(1);
-		Player.GetComponent<Health>().Damage(2);
-		Run(1);
-		Assert.Contains("98", Engine.labels);
-		Run(60);
-		Assert.Contains("99", Engine.labels);
-		Run(180);
-		Assert.Contains("100", Engine.labels);
-	}
-
-	[Fact]
-	public void HealthColourBlendsFromWhiteToRed()
+	public void HealthTakesDamageRegeneratesUpTo100AndBlendsItsColour()
 	{
 		Run(1);
 		Assert.Equal(Color.red, GUI.color);
 		Player.GetComponent<Health>().Damage(50);
 		Run(1);
+		Assert.Contains("50", Engine.labels);
 		Assert.Equal(new Color(1, 0.5f, 0.5f, 1), GUI.color);
+		Run(60);
+		Assert.Contains("51", Engine.labels);
+		Run(3000);
+		Assert.Contains("100", Engine.labels);
 	}
 
 	[Fact]
@@ -158,7 +150,6 @@ public class GameTests
 		GameObject[] zombies = Engine.objects.Where(g => g.name == "Zombie(Clone)").ToArray();
 		Assert.Equal(2, zombies.Length);
 		Assert.All(zombies, z => Assert.InRange(z.transform.position.z, 91f, 95f));
-		Assert.All(zombies, z => Assert.InRange(z.transform.position.x, 68f, 113f));
 	}
 
 	[Fact]

@@ -40,8 +40,9 @@ public class PlayerController : MonoBehaviour
 			if (Input.GetKeyDown(KeyCode.V) && allowNoClip)
 			{
 				noClip = !noClip;
-				// The controller is disabled in no-clip so it stops colliding with the level.
+				// The controller and the agent are disabled in no-clip so it can leave the level.
 				GetComponent<CharacterController>().enabled = !noClip;
+				agent.enabled = !noClip;
 			}
 		}
 	}
